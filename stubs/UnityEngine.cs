@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 
@@ -49,7 +50,11 @@ public class Component
 }
 
 public class Transform : Component { public Vector3 position; }
-public class BoxCollider2D : Component { public Vector2 offset, size = new(1, 1); }
+public class BoxCollider2D : Component
+{
+    public Vector2 offset, size = new(1, 1);
+    internal RectangleF box => new(transform.position.x + offset.x - size.x / 2, transform.position.y + offset.y - size.y / 2, size.x, size.y);
+}
 
 public class Rigidbody2D : Component
 {
@@ -115,6 +120,7 @@ public static class Application
     static bool loading;
     static string hud;
     static Dictionary<IEnumerator, int> waits = new();
+    static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new();
     public static int loadedLevel;
     public static bool isPlaying = true;
     public static Action level;
@@ -130,7 +136,7 @@ public static class Application
 
     public static void Frame()
     {
-        if (loading) { loading = false; GameObject.scene.Clear(); waits.Clear(); level(); }
+        if (loading) { loading = false; GameObject.scene.Clear(); waits.Clear(); touching.Clear(); level(); }
         frame++;
         var components = GameObject.scene.SelectMany(o => o.components).ToArray();
         foreach (var body in components.OfType<Rigidbody2D>())
@@ -140,6 +146,10 @@ public static class Application
             body.transform.position.y += body.velocity.y * step;
         }
         var behaviours = components.OfType<MonoBehaviour>().ToArray();
+        foreach (var p in components.OfType<BoxCollider2D>())
+            foreach (var q in components.OfType<BoxCollider2D>().Where(q => q.gameObject != p.gameObject))
+                if (!p.box.IntersectsWith(q.box)) touching.Remove((p, q));
+                else if (touching.Add((p, q))) foreach (var b in behaviours.Where(b => b.gameObject == p.gameObject)) b.Send("OnCollisionEnter2D", new Collision2D());
         foreach (var b in behaviours.Where(b => !b.started)) { b.started = true; b.Send("Start"); }
         foreach (var b in behaviours) b.Send("Update");
         foreach (var w in waits.Where(w => w.Value <= frame).ToArray()) Resume(w.Key);

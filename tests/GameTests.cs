@@ -58,10 +58,24 @@ public class GameTests
     }
 
     [Fact]
-    public void Score()
+    public void ScoreThenCrash()
     {
-        Frames(250);
-        Assert.Equal((1, 9), (Spawner.score, Spawner.queue));
+        Player.transform.position.y = 4.9f; // in the way of every top pipe
+        Frames(289);
+        Assert.Equal((1, 9, 2), (Spawner.score, Spawner.queue, printed.ToString().Split("murloc").Length));
+        Frames(1);
+        Assert.Equal((0, 10), (Spawner.score, Spawner.queue));
+    }
+
+    [Fact]
+    public void OffScreen()
+    {
+        var player = Player;
+        player.gravityScale = 1;
+        Frames(150);
+        Assert.Same(player, Player);
+        Frames(1);
+        Assert.NotSame(player, Player);
     }
 
     [Fact]
