@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -107,10 +108,11 @@ public static class Random { static System.Random source = new(); public static 
 
 public static class PlayerPrefs
 {
-    static Dictionary<string, int> values = new();
+    const string file = "PlayerPrefs.txt";
+    static Dictionary<string, int> values = File.Exists(file) ? File.ReadLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new();
     public static int GetInt(string key) => values.GetValueOrDefault(key);
     public static void SetInt(string key, int value) => values[key] = value;
-    public static void Save() { }
+    public static void Save() => File.WriteAllLines(file, values.Select(p => p.Key + "=" + p.Value));
 }
 
 public static class Application
@@ -132,7 +134,7 @@ public static class Application
     }
 
     public static void LoadLevel(int index) => loading = true;
-    public static void Quit() => isPlaying = false;
+    public static void Quit() { PlayerPrefs.Save(); isPlaying = false; }
 
     public static void Frame()
     {

@@ -68,20 +68,16 @@ public class GameTests
     }
 
     [Fact]
-    public void OffScreen()
+    public void FallingOffScreenKeepsTheHighScore()
     {
-        var player = Player;
-        player.gravityScale = 1;
+        Frames(215); // the first pillar has passed
+        Player.gravityScale = 1;
         Frames(150);
-        Assert.Same(player, Player);
+        Assert.Equal(2, Spawner.score);
         Frames(1);
-        Assert.NotSame(player, Player);
-    }
-
-    [Fact]
-    public void Escape()
-    {
+        Assert.EndsWith("Score: 0\nHighScore: 2\n", printed.ToString());
         Frames(1, "escape");
+        Assert.Equal("HighScore=2\n", File.ReadAllText("PlayerPrefs.txt"));
         Assert.False(Application.isPlaying);
     }
 }
