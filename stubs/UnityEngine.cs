@@ -138,7 +138,7 @@ public static class Application
 
     public static void Frame()
     {
-        if (loading) { loading = false; GameObject.scene.Clear(); waits.Clear(); touching.Clear(); level(); }
+        if (loading) { loading = false; GameObject.scene.Clear(); waits.Clear(); touching.Clear(); hud = null; level(); }
         frame++;
         var components = GameObject.scene.SelectMany(o => o.components).ToArray();
         foreach (var body in components.OfType<Rigidbody2D>())
