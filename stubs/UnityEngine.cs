@@ -104,7 +104,7 @@ public static class Input
 
 public static class GUI { public static Color color; }
 public static class GUILayout { internal static List<string> labels = new(); public static void Label(string text) => labels.Add(text); }
-public static class Random { static System.Random source = new(); public static float value => source.NextSingle(); }
+public static class Random { public static float value => System.Random.Shared.NextSingle(); }
 
 public static class PlayerPrefs
 {
