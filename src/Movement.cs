@@ -11,6 +11,7 @@ public class Movement : MonoBehaviour {
 
     public Vector2 jump = new Vector2(0, 300);    //Movement Addforce will use this variable
    public CreatePillars Pills;               //Another verion of Pills
+    bool dying;
 
 
     void Update()       //Each update will check to see if the spacebar has been pressed, based from Unity's Library
@@ -26,7 +27,7 @@ public class Movement : MonoBehaviour {
         // Screen points are pixels from the bottom-left, so a y outside 0 to Screen.height means
         // the player is off screen vertically.
         Vector2 pos = Camera.main.WorldToScreenPoint(transform.position); //this decides if the player should die if the player is too high or too low & bugs out.
-        if (pos.y > Screen.height || pos.y < 0) StartCoroutine(Die());       //This calculates with the Camera World Position and Screen height. If the player,exceeds either (like an out of bounds test program) they'll die.
+        if ((pos.y > Screen.height || pos.y < 0) && !dying) StartCoroutine(Die());       //This calculates with the Camera World Position and Screen height. If the player,exceeds either (like an out of bounds test program) they'll die.
        
         if (Input.GetKeyDown("escape")) //this will quit the applcation as long as the ESC key is pressed.
             Application.Quit();
@@ -40,6 +41,7 @@ public class Movement : MonoBehaviour {
     }
     IEnumerator Die()
     {
+        dying = true;
         // Reloading the scene resets score and queue, while the high score is read back from
         // PlayerPrefs.
         yield return new WaitForSeconds(2);
